@@ -1,0 +1,84 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Windows.Data;
+using System.Windows.Input;
+using Bookvar.ObjectModel;
+using Bookvar.UI.Commands;
+using Bookvar.Common;
+using Size=System.Windows.Size;
+
+namespace Bookvar.UI.ViewModel {
+    public class TopicViewModel : TopicViewModelBase {
+
+        private bool isSelected;
+
+        [SuppressMessage("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode", Justification = "Used in bindings")]
+        public bool IsSelected {
+            get { return isSelected; }
+            set {
+                SetFieldValue(PropertyUtility.GetName(() => IsSelected), ref isSelected, value);
+            }
+        }
+
+        public TopicViewModel(Topic topic) : base(topic) {
+            
+        }
+
+        protected override void InitializeCommands() {
+            // The base commands are registered first and kept.
+            base.InitializeCommands();
+            Commands.Add(new NavigateToHyperlinkCommand(this));
+        }
+
+        #region Bindings
+
+
+
+        public BindingBase CreateTopicPositionBinding() {
+            // The path comes from the expression, so it follows a rename of Resources. The source
+            // is the model Topic, not this view model.
+            Binding binding = new Binding(PropertyUtility.GetName(() => Topic.Resources)) {
+                Source = Topic
+            };
+            return binding;
+        }
+
+        #endregion Bindings
+
+        #region Nested type: NavigateToHyperlinkCommand
+
+        private class NavigateToHyperlinkCommand : CommandModel {
+            private readonly TopicViewModel viewModel;
+
+            public NavigateToHyperlinkCommand(TopicViewModel viewModel) :
+                base(BookvarCommands.NavigateToHyperlink) {
+                this.viewModel = viewModel;
+            }
+
+            /// <summary>
+            /// A non-null parameter must be a Topic, or the cast throws. Without a parameter, this
+            /// view model's own topic is used.
+            /// </summary>
+            protected internal override void OnExecute(object sender, ExecutedRoutedEventArgs e) {
+                Topic topic;
+                if (e.Parameter != null) {
+                    topic = (Topic)e.Parameter;
+                }
+                else {
+                    topic = viewModel.Topic;
+                }
+                System.Diagnostics.Process.Start(topic.Hyperlink.ToString());
+            }
+
+            protected internal override void OnCanExecute(object sender, CanExecuteRoutedEventArgs e) {
+                // Enabled only when this view model's topic has a hyperlink.
+                e.CanExecute = viewModel.Topic.Hyperlink != null;
+                // Marking the query handled stops it from routing on to other handlers.
+                e.Handled = true;
+            }
+
+
+        }
+
+        #endregion Nested type: NavigateToHyperlinkCommand
+    }
+}
