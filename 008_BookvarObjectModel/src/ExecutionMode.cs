@@ -6,12 +6,12 @@ namespace Bookvar.ObjectModel
     public enum ExecutionMode
     {
         /// <summary>
-        /// No execution is enabled
+        /// Actions are applied and sent on to the other users
         /// </summary>
-        None = 0,
+        Normal = 0,
         /// <summary>
-        /// Execution is enabled
+        /// Actions are applied without being sent on to others
         /// </summary>
-        Execution=1,
+        Private=1,
     }
 }
