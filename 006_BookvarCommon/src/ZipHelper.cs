@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using Ionic.Utils.Zip;
+using Ionic.Zip;
 
 namespace Bookvar.Common
 {

@@ -9,6 +9,6 @@ namespace Bookvar.ServiceModel
     {
         void ShowError(string message);
 
-        void ReportError(Exception exception);
+        bool ReportError(Exception exception);
     }
 }

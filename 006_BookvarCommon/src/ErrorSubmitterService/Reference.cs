@@ -170,20 +170,6 @@ namespace Bookvar.Common.ErrorSubmitterService {
     }
     
     /// <remarks/>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("svcutil", "3.0.4506.2152")]
-    [System.ServiceModel.ServiceContractAttribute(Namespace="http://tempuri.org/", ConfigurationName="ErrorSubmitterService.ErrorSubmitterServiceSoap")]
-    public interface ErrorSubmitterServiceSoap {
-        
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ReportError", ReplyAction="*")]
-        [System.ServiceModel.XmlSerializerFormatAttribute()]
-        void ReportError(Bookvar.Common.ErrorSubmitterService.ErrorReport errorReport);
-
-        [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/test1", ReplyAction="*")]
-        [System.ServiceModel.XmlSerializerFormatAttribute()]
-        string test1();
-    }
-    
-    /// <remarks/>
     [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
     public class ErrorSubmitterServiceSoapClient : System.ServiceModel.ClientBase<Bookvar.Common.ErrorSubmitterService.ErrorSubmitterServiceSoap>, Bookvar.Common.ErrorSubmitterService.ErrorSubmitterServiceSoap {

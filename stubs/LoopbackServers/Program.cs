@@ -1,0 +1,34 @@
+// Stand-in launcher: starts one of the loopback stand-ins until the process is stopped.
+using System;
+
+namespace Bookvar.Stubs
+{
+    public static class Program
+    {
+        /// <summary>
+        /// Usage: Bookvar.Stubs.LoopbackServers.exe errors|sharepoint|images|updates PORT
+        /// </summary>
+        public static int Main(string[] args)
+        {
+            if (args.Length != 2)
+            {
+                Console.Error.WriteLine("usage: Bookvar.Stubs.LoopbackServers.exe errors|sharepoint|images|updates PORT");
+                return 2;
+            }
+            int port = int.Parse(args[1]);
+            LoopbackServer server;
+            switch (args[0])
+            {
+                case "errors":
+                    server = new ErrorReportServer(port);
+                    break;
+                default:
+                    Console.Error.WriteLine("unknown stand-in: " + args[0]);
+                    return 2;
+            }
+            Console.WriteLine(args[0] + " stand-in listening on " + server.BaseAddress + " (stop it with Ctrl+C)");
+            System.Threading.Thread.Sleep(System.Threading.Timeout.Infinite);
+            return 0;
+        }
+    }
+}
