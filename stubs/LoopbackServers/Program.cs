@@ -22,6 +22,20 @@ namespace Bookvar.Stubs
                 case "errors":
                     server = new ErrorReportServer(port);
                     break;
+                case "sharepoint":
+                    var site = new SharePointServer(port);
+                    site.AddList("Maps", true);
+                    site.AddList("Documents", false);
+                    server = site;
+                    break;
+                case "images":
+                    var search = new ImageSearchServer(port);
+                    foreach (string title in new[] { "tree", "river", "mountain", "city at night", "forest tree" })
+                    {
+                        search.AddImage(title, 320, 240);
+                    }
+                    server = search;
+                    break;
                 default:
                     Console.Error.WriteLine("unknown stand-in: " + args[0]);
                     return 2;
