@@ -36,6 +36,9 @@ namespace Bookvar.Stubs
                     }
                     server = search;
                     break;
+                case "updates":
+                    server = new UpdateFeedServer(port, "1.0.0.0", new byte[0]);
+                    break;
                 default:
                     Console.Error.WriteLine("unknown stand-in: " + args[0]);
                     return 2;
