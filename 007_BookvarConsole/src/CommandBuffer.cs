@@ -67,7 +67,7 @@ namespace Bookvar.Console {
             if (this.engine.IsExpressionValid(text) && this.commandText.Length == 0)
             {
                 // Calculate the value of the expression immediately
-                return this.engine.ScriptEngine.Evaluate(text, this.engine.CurrentModule);
+                return this.engine.ScriptEngine.Execute<object>(text, this.engine.CurrentModule);
             }
             
             // Add a line break if we already have some text

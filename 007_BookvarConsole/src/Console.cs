@@ -90,8 +90,8 @@ namespace Bookvar.Console
             this.Document.Blocks.Clear();
             
             // Add header information
-            this.WriteLine("Bookvar console: " + LanguageEngine.ScriptEngine.VersionString, TextType.Header);
-            this.WriteLine(LanguageEngine.ScriptEngine.Copyright, TextType.Header);
+            this.WriteLine("Bookvar console: " + LanguageEngine.ScriptEngine.Setup.DisplayName, TextType.Header);
+            this.WriteLine(LanguageEngine.Copyright, TextType.Header);
             // The prompt is written last so the caret sits right after it, and currentPromptLength
             // is set before any input is read.
             this.WritePrompt();

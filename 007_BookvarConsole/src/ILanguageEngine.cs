@@ -22,7 +22,12 @@ namespace Bookvar.Console
         /// <summary>
         /// Gets the module on which code should be executed.
         /// </summary>
-        ScriptModule CurrentModule { get; }
+        ScriptScope CurrentModule { get; }
+
+        /// <summary>
+        /// Gets the copyright text of the language's implementation.
+        /// </summary>
+        string Copyright { get; }
 
         /// <summary>
         /// Gets the code-sense provider that can be used to provide intellisense popups.

@@ -1,0 +1,42 @@
+using Bookvar.Console;
+using Microsoft.Scripting;
+using Xunit;
+
+namespace Bookvar.Tests
+{
+    public class ConsoleTests
+    {
+        private readonly PythonLanguageEngine engine = new PythonLanguageEngine();
+
+        [Fact]
+        public void ExpressionReturnsItsValue()
+        {
+            var buffer = new CommandBuffer(engine);
+            Assert.Null(buffer.Add("x = 20"));
+            Assert.Equal(42, buffer.Add("x * 2 + 2"));
+            Assert.Equal(string.Empty, buffer.Text);
+        }
+
+        [Fact]
+        public void MultiLineBlockIsBufferedUntilCompleteThenRuns()
+        {
+            var buffer = new CommandBuffer(engine);
+            Assert.Null(buffer.Add("def answer(a,"));
+            Assert.Null(buffer.Add("           b):"));
+            Assert.Equal("def answer(a,\n           b):", buffer.Text.Replace("\r\n", "\n"));
+            Assert.Null(buffer.Add("    return a + b"));
+            Assert.Equal(string.Empty, buffer.Text);
+            Assert.Equal(42, buffer.Add("answer(40, 2)"));
+        }
+
+        [Fact]
+        public void SyntaxErrorSurfacesAndLeavesTheBufferEmpty()
+        {
+            var buffer = new CommandBuffer(engine);
+            Assert.Null(buffer.Add("if True:"));
+            Assert.Throws<SyntaxErrorException>(() => buffer.Add("    1 +* 2"));
+            Assert.Equal(string.Empty, buffer.Text);
+            Assert.Equal(3, buffer.Add("1 + 2"));
+        }
+    }
+}
