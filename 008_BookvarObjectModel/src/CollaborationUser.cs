@@ -40,6 +40,20 @@ namespace Bookvar.ObjectModel
             get { return (Color)ColorConverter.ConvertFromString(userColor); }
         }
 
+        /// <summary>
+        /// Users are the same when their IDs are, whichever side of the session made the copy.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            var other = obj as CollaborationUser;
+            return other != null && other.id == id;
+        }
+
+        public override int GetHashCode()
+        {
+            return id.GetHashCode();
+        }
+
         public override string ToString()
         {
             return name;

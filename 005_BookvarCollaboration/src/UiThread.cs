@@ -1,0 +1,44 @@
+using System;
+using System.Windows;
+
+namespace Bookvar.Collaboration
+{
+    /// <summary>
+    /// Runs the work of calls that arrive on network threads on the program's UI thread, where
+    /// the map and the windows live.
+    /// </summary>
+    internal static class UiThread
+    {
+        public static void Invoke(Action action)
+        {
+            Application application = Application.Current;
+            if (application == null || application.Dispatcher.CheckAccess())
+            {
+                action();
+            }
+            else
+            {
+                application.Dispatcher.Invoke(action);
+            }
+        }
+
+        /// <summary>
+        /// Applies an action received from another user to the local map without sending it on.
+        /// </summary>
+        public static void Apply(Bookvar.ObjectModel.Actions.Collaboration.ActionBase action, Bookvar.ObjectModel.IExecutionContext context)
+        {
+            Invoke(() =>
+                       {
+                           context.ExecutionMode = Bookvar.ObjectModel.ExecutionMode.Private;
+                           try
+                           {
+                               action.Execute(context);
+                           }
+                           finally
+                           {
+                               context.ExecutionMode = Bookvar.ObjectModel.ExecutionMode.Normal;
+                           }
+                       });
+        }
+    }
+}
