@@ -46,7 +46,7 @@ namespace BookvarWpf.Windows
             ofd.Filter = "Any file type (*.*)|*.*";
             // Browsing starts in the user's Documents folder.
             ofd.InitialDirectory = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-            if (ofd.ShowDialog() == DialogResult.OK)
+            if (ofd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 ((Button)sender).CommandParameter = ofd.FileName;
             }
@@ -65,7 +65,7 @@ namespace BookvarWpf.Windows
             // be selected first.
             sfd.Filter = "|" + Path.GetExtension(viewModel.SelectedAttachment.FileName);
 
-            if (sfd.ShowDialog() == DialogResult.OK)
+            if (sfd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 ((Button)sender).CommandParameter = sfd.FileName;
             }
