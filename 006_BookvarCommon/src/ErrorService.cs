@@ -56,12 +56,7 @@ namespace Bookvar.Common
                 client.Close();
                 return true;
             }
-            catch (CommunicationException)
-            {
-                client.Abort();
-                return false;
-            }
-            catch (TimeoutException)
+            catch (Exception exception) when (exception is CommunicationException || exception is TimeoutException)
             {
                 client.Abort();
                 return false;

@@ -115,15 +115,7 @@ namespace Bookvar.Collaboration.ServerSide
                 {
                     call(target.Value);
                 }
-                catch (CommunicationException)
-                {
-                    CollaborationUser lost = users.FirstOrDefault(u => u.ID == target.Key);
-                    if (lost != null)
-                    {
-                        RemoveUser(lost);
-                    }
-                }
-                catch (TimeoutException)
+                catch (Exception exception) when (exception is CommunicationException || exception is TimeoutException)
                 {
                     CollaborationUser lost = users.FirstOrDefault(u => u.ID == target.Key);
                     if (lost != null)

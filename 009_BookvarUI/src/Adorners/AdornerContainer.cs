@@ -19,6 +19,11 @@ namespace Bookvar.UI.Adorners
             AddVisualChild(child);
         }
 
+        protected UIElement Child
+        {
+            get { return child; }
+        }
+
         protected override int VisualChildrenCount
         {
             get { return 1; }

@@ -1,6 +1,4 @@
 using System.Windows;
-using System.Windows.Documents;
-using System.Windows.Media;
 using Bookvar.ServiceModel;
 
 namespace Bookvar.UI.Adorners
@@ -8,41 +6,28 @@ namespace Bookvar.UI.Adorners
     /// <summary>
     /// Places an element at a corner of a topic: inside the corner, centred over it, or outside it.
     /// </summary>
-    public class TopicAdorner : Adorner, IAdorner
+    public class TopicAdorner : AdornerContainer
     {
-        private readonly UIElement child;
         private readonly AdornerPosition position;
         private readonly AdornerPlacement placement;
 
         public TopicAdorner(UIElement adornedElement, UIElement child, AdornerPosition position, AdornerPlacement placement)
-            : base(adornedElement)
+            : base(adornedElement, child)
         {
-            this.child = child;
             this.position = position;
             this.placement = placement;
-            AddVisualChild(child);
-        }
-
-        protected override int VisualChildrenCount
-        {
-            get { return 1; }
-        }
-
-        protected override Visual GetVisualChild(int index)
-        {
-            return child;
         }
 
         protected override Size MeasureOverride(Size constraint)
         {
-            child.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
+            Child.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
             return AdornedElement.RenderSize;
         }
 
         protected override Size ArrangeOverride(Size finalSize)
         {
             Size adorned = AdornedElement.RenderSize;
-            Size size = child.DesiredSize;
+            Size size = Child.DesiredSize;
             bool right = position == AdornerPosition.TopRight || position == AdornerPosition.BottomRight;
             bool bottom = position == AdornerPosition.BottomLeft || position == AdornerPosition.BottomRight;
             double cornerX = right ? adorned.Width : 0;
@@ -52,7 +37,7 @@ namespace Bookvar.UI.Adorners
             double shift = placement == AdornerPlacement.Inside ? 1 : placement == AdornerPlacement.Outside ? 0 : 0.5;
             double x = right ? cornerX - size.Width * shift : cornerX - size.Width * (1 - shift);
             double y = bottom ? cornerY - size.Height * shift : cornerY - size.Height * (1 - shift);
-            child.Arrange(new Rect(new Point(x, y), size));
+            Child.Arrange(new Rect(new Point(x, y), size));
             return finalSize;
         }
     }
