@@ -56,7 +56,7 @@ namespace Bookvar.Common
                 client.Close();
                 return true;
             }
-            catch (Exception exception) when (exception is CommunicationException || exception is TimeoutException)
+            catch (Exception failure) when (failure is CommunicationException || failure is TimeoutException)
             {
                 client.Abort();
                 return false;
