@@ -101,6 +101,10 @@ namespace Bookvar.UI
             if (oldMap != null)
             {
                 oldMap.TopicPositions.CollectionChanged -= panel.OnPositionsChanged;
+                foreach (TopicPosition position in oldMap.TopicPositions)
+                {
+                    position.PropertyChanged -= panel.OnPositionChanged;
+                }
             }
             var newMap = e.NewValue as MindMap;
             if (newMap != null)
@@ -118,10 +122,6 @@ namespace Bookvar.UI
                 collection.CollectionChanged -= OnStructureChanged;
             }
             watchedCollections.Clear();
-            foreach (TopicPosition position in Mindmap == null ? Enumerable.Empty<TopicPosition>() : Mindmap.TopicPositions)
-            {
-                position.PropertyChanged -= OnPositionChanged;
-            }
             Children.Clear();
             presenters.Clear();
             selectedPresenter = null;
@@ -139,6 +139,7 @@ namespace Bookvar.UI
                 PlaceNewTopics(map);
                 foreach (TopicPosition position in map.TopicPositions)
                 {
+                    position.PropertyChanged -= OnPositionChanged;
                     position.PropertyChanged += OnPositionChanged;
                 }
             }
@@ -214,6 +215,7 @@ namespace Bookvar.UI
             {
                 foreach (TopicPosition position in e.NewItems)
                 {
+                    position.PropertyChanged -= OnPositionChanged;
                     position.PropertyChanged += OnPositionChanged;
                 }
             }

@@ -39,9 +39,6 @@ namespace Bookvar.UI
             topic.Attachments.CollectionChanged += OnTopicChanged;
             topic.PropertyChanged += OnTopicPropertyChanged;
             ViewModelBase.AddCommandAndInputBindings(this, new TopicViewModel(topic));
-            var menu = new ContextMenu();
-            menu.Items.Add(new MenuItem { Command = Commands.BookvarCommands.NavigateToHyperlink, CommandTarget = this });
-            ContextMenu = menu;
             BuildContent();
         }
 
