@@ -63,10 +63,14 @@ namespace BookvarWpf
                     MessageBox.Show(application.MainWindow, question, "Bookvar", MessageBoxButton.YesNo) == MessageBoxResult.Yes)),
                 error => application.Dispatcher.BeginInvoke(new Action(() => errorService.ShowError("The update failed: " + error.Message))));
             UpdateProcessHost.Start(service, error => application.Dispatcher.BeginInvoke(new Action(() =>
-                                                                                                  {
-                                                                                                      settings.LastUpdateCheck = service.LastCheck;
-                                                                                                      settings.Save();
-                                                                                                  })));
+                {
+                    if (error != null)
+                    {
+                        errorService.ShowError("The update stopped: " + error.Message);
+                    }
+                    settings.LastUpdateCheck = service.LastCheck;
+                    settings.Save();
+                })));
         }
     }
 }

@@ -38,5 +38,22 @@ namespace Bookvar.Tests
             Assert.Equal(string.Empty, buffer.Text);
             Assert.Equal(3, buffer.Add("1 + 2"));
         }
+
+        [Fact]
+        public void HistoryWalksBackToTheOldestAndForwardPastTheNewest()
+        {
+            var history = new CommandHistory();
+            Assert.Equal(string.Empty, history.PreviousEntry());
+            history.AddEntry("a");
+            history.AddEntry("b");
+
+            Assert.Equal("b", history.PreviousEntry());
+            Assert.Equal("a", history.PreviousEntry());
+            Assert.Equal("a", history.PreviousEntry());
+            Assert.Equal("b", history.NextEntry());
+            Assert.Equal(string.Empty, history.NextEntry());
+            Assert.Equal(string.Empty, history.NextEntry());
+            Assert.Equal("b", history.PreviousEntry());
+        }
     }
 }
