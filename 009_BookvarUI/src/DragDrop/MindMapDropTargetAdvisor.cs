@@ -1,4 +1,5 @@
 using System.IO;
+using System.Net;
 using System.Windows;
 using System.Windows.Media.Imaging;
 using Bookvar.ApplicationModel;
@@ -57,7 +58,14 @@ namespace Bookvar.UI.DragDrop
             else
             {
                 var info = (ImageInfo)data.GetData(BookvarDataFormats.ImageInfo.Name);
-                var picture = new BitmapImage(info.ImageUri);
+                var picture = new BitmapImage();
+                using (var web = new WebClient())
+                {
+                    picture.BeginInit();
+                    picture.CacheOption = BitmapCacheOption.OnLoad;
+                    picture.StreamSource = new MemoryStream(web.DownloadData(info.ImageUri));
+                    picture.EndInit();
+                }
                 actions.Execute(new AddWebImageAction(info, new Size(info.Width, info.Height), picture));
             }
         }
