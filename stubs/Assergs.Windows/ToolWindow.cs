@@ -21,7 +21,8 @@ namespace Assergs.Windows
         public ToolWindow()
         {
             WindowStyle = WindowStyle.ToolWindow;
-            SizeToContent = SizeToContent.WidthAndHeight;
+            Width = 420;
+            Height = 360;
             Template = CreateTemplate();
             CommandBindings.Add(new CommandBinding(ApplicationCommands.Properties, (sender, e) =>
                 WindowState = WindowState == WindowState.Maximized ? WindowState.Normal : WindowState.Maximized));
