@@ -231,12 +231,7 @@ namespace Bookvar.UI
         protected override void OnPreviewMouseLeftButtonDown(MouseButtonEventArgs e)
         {
             base.OnPreviewMouseLeftButtonDown(e);
-            DependencyObject element = e.OriginalSource as DependencyObject;
-            while (element != null && !(element is TopicContentPresenter) && element != this)
-            {
-                element = VisualTreeHelper.GetParent(element);
-            }
-            var presenter = element as TopicContentPresenter;
+            TopicContentPresenter presenter = TopicContentPresenter.FromElement(e.OriginalSource as DependencyObject);
             if (presenter != null)
             {
                 SelectTopic(presenter.Topic);

@@ -76,6 +76,18 @@ namespace Bookvar.UI
             }
         }
 
+        /// <summary>
+        /// Returns the presenter that holds the element (or is it), or null.
+        /// </summary>
+        internal static TopicContentPresenter FromElement(DependencyObject element)
+        {
+            while (element != null && !(element is TopicContentPresenter))
+            {
+                element = VisualTreeHelper.GetParent(element);
+            }
+            return (TopicContentPresenter)element;
+        }
+
         private void OnTopicChanged(object sender, NotifyCollectionChangedEventArgs e)
         {
             BuildContent();

@@ -1,5 +1,4 @@
 using System.Windows;
-using System.Windows.Media;
 
 namespace Bookvar.UI.DragDrop
 {
@@ -22,12 +21,12 @@ namespace Bookvar.UI.DragDrop
 
         public bool IsDraggable(UIElement dragElement)
         {
-            return FindPresenter(dragElement) != null;
+            return TopicContentPresenter.FromElement(dragElement) != null;
         }
 
         public DataObject GetDataObject(UIElement draggedElement, Point offsetPoint)
         {
-            TopicContentPresenter presenter = FindPresenter(draggedElement);
+            TopicContentPresenter presenter = TopicContentPresenter.FromElement(draggedElement);
             var data = new DataObject();
             data.SetData(BookvarDataFormats.Topic.Name, presenter);
             data.SetData(BookvarDataFormats.OffsetPoint.Name, draggedElement.TranslatePoint(offsetPoint, presenter));
@@ -37,16 +36,7 @@ namespace Bookvar.UI.DragDrop
 
         public void FinishDrag(UIElement draggedElement, DragDropEffects finalEffects)
         {
-            FindPresenter(draggedElement).Opacity = 1;
-        }
-
-        private static TopicContentPresenter FindPresenter(DependencyObject element)
-        {
-            while (element != null && !(element is TopicContentPresenter))
-            {
-                element = VisualTreeHelper.GetParent(element);
-            }
-            return (TopicContentPresenter)element;
+            TopicContentPresenter.FromElement(draggedElement).Opacity = 1;
         }
     }
 }

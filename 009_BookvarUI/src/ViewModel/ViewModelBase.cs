@@ -31,8 +31,8 @@ namespace Bookvar.UI.ViewModel
 
         protected virtual void InitializeCommands()
         {
-            Commands.Add(new UndoCommand());
-            Commands.Add(new RedoCommand());
+            Commands.Add(new ActionHistoryCommand(ApplicationCommands.Undo, true));
+            Commands.Add(new ActionHistoryCommand(ApplicationCommands.Redo, false));
         }
 
         protected void SetFieldValue<T>(string propertyName, ref T field, T value)
@@ -63,39 +63,34 @@ namespace Bookvar.UI.ViewModel
             }
         }
 
-        private sealed class UndoCommand : CommandModel
+        /// <summary>
+        /// Undo or redo through the action service.
+        /// </summary>
+        private sealed class ActionHistoryCommand : CommandModel
         {
-            public UndoCommand()
-                : base(ApplicationCommands.Undo)
+            private readonly bool undo;
+
+            public ActionHistoryCommand(RoutedCommand command, bool undo)
+                : base(command)
             {
+                this.undo = undo;
             }
 
             protected internal override void OnCanExecute(object sender, CanExecuteRoutedEventArgs e)
             {
-                e.CanExecute = ActionService != null && ActionService.CanUndo;
+                e.CanExecute = ActionService != null && (undo ? ActionService.CanUndo : ActionService.CanRedo);
             }
 
             protected internal override void OnExecute(object sender, ExecutedRoutedEventArgs e)
             {
-                ActionService.Undo();
-            }
-        }
-
-        private sealed class RedoCommand : CommandModel
-        {
-            public RedoCommand()
-                : base(ApplicationCommands.Redo)
-            {
-            }
-
-            protected internal override void OnCanExecute(object sender, CanExecuteRoutedEventArgs e)
-            {
-                e.CanExecute = ActionService != null && ActionService.CanRedo;
-            }
-
-            protected internal override void OnExecute(object sender, ExecutedRoutedEventArgs e)
-            {
-                ActionService.Redo();
+                if (undo)
+                {
+                    ActionService.Undo();
+                }
+                else
+                {
+                    ActionService.Redo();
+                }
             }
         }
     }
