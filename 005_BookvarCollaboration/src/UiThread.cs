@@ -1,5 +1,7 @@
 using System;
 using System.Windows;
+using Bookvar.ObjectModel;
+using Bookvar.ObjectModel.Actions.Collaboration;
 
 namespace Bookvar.Collaboration
 {
@@ -25,18 +27,18 @@ namespace Bookvar.Collaboration
         /// <summary>
         /// Applies an action received from another user to the local map without sending it on.
         /// </summary>
-        public static void Apply(Bookvar.ObjectModel.Actions.Collaboration.ActionBase action, Bookvar.ObjectModel.IExecutionContext context)
+        public static void Apply(ActionBase action, IExecutionContext context)
         {
             Invoke(() =>
                        {
-                           context.ExecutionMode = Bookvar.ObjectModel.ExecutionMode.Private;
+                           context.ExecutionMode = ExecutionMode.Private;
                            try
                            {
                                action.Execute(context);
                            }
                            finally
                            {
-                               context.ExecutionMode = Bookvar.ObjectModel.ExecutionMode.Normal;
+                               context.ExecutionMode = ExecutionMode.Normal;
                            }
                        });
         }

@@ -35,7 +35,7 @@ namespace Bookvar.UI.Actions
         /// <summary>
         /// Scales the picture to the shown size and encodes it as PNG.
         /// </summary>
-        internal static byte[] EncodePicture(BitmapSource source, Size size)
+        private static byte[] EncodePicture(BitmapSource source, Size size)
         {
             BitmapSource picture = source;
             if (size.Width > 0 && size.Height > 0 && source.PixelWidth > 0 && source.PixelHeight > 0)
