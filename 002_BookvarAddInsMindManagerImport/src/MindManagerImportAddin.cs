@@ -147,7 +147,7 @@ namespace Bookvar.AddIns.MindManagerImport
 			{
 				// The XHTML note is converted to XAML and then parsed as a FlowDocument, so the
 				// topic keeps its formatted text.
-				using (MemoryStream stream = new MemoryStream(Encoding.Default.GetBytes(HtmlToXamlConverter.ConvertHtmlToXaml(noteNode.InnerXml, true))))
+				using (MemoryStream stream = new MemoryStream(Encoding.UTF8.GetBytes(HtmlToXamlConverter.ConvertHtmlToXaml(noteNode.InnerXml, true))))
 				{
 					FlowDocument fd = (FlowDocument)XamlReader.Load(stream);
 					topic.Note = new TextRange(fd.ContentStart, fd.ContentEnd);

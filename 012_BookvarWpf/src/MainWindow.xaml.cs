@@ -190,6 +190,7 @@ namespace BookvarWpf
             switchMaps.SetCurrentMap(CurrentMap);
             switchMaps.MoveToNextMap();
             switchMaps.lstMaps.MouseDoubleClick += (sender, e) => FinishSwitchMaps();
+            switchMaps.PreviewKeyDown += OnSwitchMapsKeyDown;
             switchMaps.KeyUp += OnSwitchMapsKeyUp;
             switchMaps.Show();
         }
@@ -207,13 +208,21 @@ namespace BookvarWpf
             }
         }
 
-        private void OnSwitchMapsKeyUp(object sender, KeyEventArgs e)
+        /// <summary>
+        /// Each further Tab pressed while Ctrl is held moves one map on; the key-up of a Tab does not.
+        /// </summary>
+        private void OnSwitchMapsKeyDown(object sender, KeyEventArgs e)
         {
             if (e.Key == Key.Tab && Keyboard.Modifiers == ModifierKeys.Control)
             {
                 switchMaps.MoveToNextMap();
+                e.Handled = true;
             }
-            else if (e.Key == Key.LeftCtrl || e.Key == Key.RightCtrl)
+        }
+
+        private void OnSwitchMapsKeyUp(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.LeftCtrl || e.Key == Key.RightCtrl)
             {
                 FinishSwitchMaps();
             }

@@ -6,13 +6,13 @@ namespace Bookvar.Stubs
     public static class Program
     {
         /// <summary>
-        /// Usage: Bookvar.Stubs.LoopbackServers.exe errors|sharepoint|images|updates PORT
+        /// Usage: Bookvar.Stubs.LoopbackServers.exe errors|sharepoint|images PORT, or updates PORT VERSION PACKAGE.zip
         /// </summary>
         public static int Main(string[] args)
         {
-            if (args.Length != 2)
+            if (args.Length != (args.Length > 0 && args[0] == "updates" ? 4 : 2))
             {
-                Console.Error.WriteLine("usage: Bookvar.Stubs.LoopbackServers.exe errors|sharepoint|images|updates PORT");
+                Console.Error.WriteLine("usage: Bookvar.Stubs.LoopbackServers.exe errors|sharepoint|images PORT | updates PORT VERSION PACKAGE.zip");
                 return 2;
             }
             int port = int.Parse(args[1]);
@@ -37,7 +37,7 @@ namespace Bookvar.Stubs
                     server = search;
                     break;
                 case "updates":
-                    server = new UpdateFeedServer(port, "1.0.0.0", new byte[0]);
+                    server = new UpdateFeedServer(port, args[2], System.IO.File.ReadAllBytes(args[3]));
                     break;
                 default:
                     Console.Error.WriteLine("unknown stand-in: " + args[0]);

@@ -42,6 +42,8 @@ namespace BookvarWpf.Windows
         /// </summary>
         private void OnAddClicked(object sender, RoutedEventArgs e)
         {
+            // Cleared first, so a cancelled dialog leaves the command nothing to do.
+            ((Button)sender).CommandParameter = null;
             OpenFileDialog ofd = new OpenFileDialog();
             ofd.Filter = "Any file type (*.*)|*.*";
             // Browsing starts in the user's Documents folder.
@@ -60,6 +62,7 @@ namespace BookvarWpf.Windows
         private void OnSaveAsClicked(object sender, RoutedEventArgs e)
         {
             // Like Add, the chosen path becomes the command parameter before the command runs.
+            ((Button)sender).CommandParameter = null;
             var sfd = new SaveFileDialog();
             // The filter is built from the selected attachment's extension, so an attachment must
             // be selected first.
