@@ -237,13 +237,16 @@ namespace Bookvar.Console
         private void HandleSingleLine(string line)
         {
             object result;
-            // GetLines trims its result, so blank or whitespace-only input is ignored entirely: it
-            // is not added to history and not buffered.
-            if (!string.IsNullOrEmpty(line))
+            // A blank line is not added to history, and is buffered only to end a block in
+            // progress; otherwise it is ignored.
+            if (!string.IsNullOrEmpty(line) || this.commandBuffer.Text.Length > 0)
             {
                 // Lines are added to history before they run, so a command that throws can still
                 // be recalled.
-                this.commandHistory.AddEntry(line);
+                if (line.Length > 0)
+                {
+                    this.commandHistory.AddEntry(line);
+                }
 
                 try
                 {
@@ -254,7 +257,7 @@ namespace Bookvar.Console
                     {
                         // "_" holds the last non-null result, as in the Python interactive prompt.
                         this.LanguageEngine.CurrentModule.SetVariable("_", result);
-                        this.WriteLine(result.ToString(), TextType.Output);
+                        this.WriteLine(this.LanguageEngine.ScriptEngine.Operations.Format(result), TextType.Output);
                     }
                 }
                 catch (Exception x)
@@ -311,8 +314,8 @@ namespace Bookvar.Console
             // "Py>> ", so 5 characters are skipped.
             start = start.GetPositionAtOffset(this.currentPromptLength, LogicalDirection.Forward);
             string text = new TextRange(start, end).Text;
-            // This always returns exactly one trimmed element.
-            return new[] { text.Trim() };
+            // This always returns exactly one element; its indentation is kept for block bodies.
+            return new[] { text.TrimEnd() };
         }
 
         /// <summary>

@@ -42,6 +42,21 @@ namespace Bookvar.Console
             get { return presenter != null ? new DynamicTopicCollection(presenter) : null; }
         }
 
+        /// <summary>
+        /// Two wrappers of one topic are equal, so a subtopic read from one SubTopics can be
+        /// removed through another.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            var other = obj as DynamicTopic;
+            return other != null && other.topic == topic;
+        }
+
+        public override int GetHashCode()
+        {
+            return topic.GetHashCode();
+        }
+
         public override string ToString()
         {
             return topic.Name;

@@ -1,12 +1,13 @@
 namespace Bookvar.Console
 {
     using System.Collections.ObjectModel;
+    using Bookvar.ApplicationModel;
     using Bookvar.ObjectModel;
     using Bookvar.UI;
 
     /// <summary>
-    /// Every edit goes straight to the parent topic's SubTopics instead of this collection's own
-    /// list. Indexes are SubTopics indexes.
+    /// Every edit goes to the parent topic's SubTopics, so the map on screen follows, and to this
+    /// collection's own list, which starts with the shown subtopics. Indexes are SubTopics indexes.
     /// </summary>
     public class DynamicTopicCollection : Collection<DynamicTopic>
     {
@@ -15,27 +16,38 @@ namespace Bookvar.Console
         public DynamicTopicCollection(TopicContentPresenter parent)
         {
             this.parent = parent;
+            MindMapPanel panel = BookvarApplication.Current.ServiceLayer.GetService<MindMapPanel>();
+            foreach (Topic subTopic in parent.Topic.SubTopics)
+            {
+                base.InsertItem(Count, new DynamicTopic(panel.FindTopicContentPresenter(subTopic.ID)));
+            }
         }
 
         protected override void ClearItems()
         {
             this.parent.Topic.SubTopics.Clear();
+            base.ClearItems();
         }
 
         protected override void InsertItem(int index, DynamicTopic item)
         {
-            // Only item.Topic is stored, not the wrapper itself.
+            // The topic goes to SubTopics, the wrapper to this list.
+            item.Topic.Parent = this.parent.Topic;
             this.parent.Topic.SubTopics.Insert(index, item.Topic);
+            base.InsertItem(index, item);
         }
 
         protected override void RemoveItem(int index)
         {
             this.parent.Topic.SubTopics.RemoveAt(index);
+            base.RemoveItem(index);
         }
 
         protected override void SetItem(int index, DynamicTopic item)
         {
+            item.Topic.Parent = this.parent.Topic;
             this.parent.Topic.SubTopics[index] = item.Topic;
+            base.SetItem(index, item);
         }
     }
 }

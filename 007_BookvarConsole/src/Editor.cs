@@ -2,7 +2,9 @@ namespace Bookvar.Console
 {
     using System;
     using System.Collections.Generic;
+    using System.IO;
     using System.Linq;
+    using System.Text;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Controls.Primitives;
@@ -39,6 +41,8 @@ namespace Bookvar.Console
         public Editor()
         {
             LanguageEngine = new PythonLanguageEngine();
+            LanguageEngine.ScriptEngine.Runtime.IO.SetOutput(new OutputStream(this, TextType.Output), Encoding.UTF8);
+            LanguageEngine.ScriptEngine.Runtime.IO.SetErrorOutput(new OutputStream(this, TextType.Error), Encoding.UTF8);
             FontFamily = new FontFamily("Consolas, Courier New");
             membersPopup.Child = membersList;
             membersPopup.PlacementTarget = this;
@@ -126,6 +130,10 @@ namespace Bookvar.Console
                         membersPopup.IsOpen = false;
                         e.Handled = true;
                         break;
+                    default:
+                        // Any other key goes on into the line, so Return after it runs the line.
+                        membersPopup.IsOpen = false;
+                        break;
                 }
             }
         }
@@ -166,6 +174,42 @@ namespace Bookvar.Console
                 CaretPosition = CaretPosition.GetPositionAtOffset(member.Length) ?? Document.ContentEnd;
             }
             Focus();
+        }
+
+        /// <summary>
+        /// What the engine writes (print, errors) shown in the editor a line at a time, in the
+        /// style of its type.
+        /// </summary>
+        private sealed class OutputStream : MemoryStream
+        {
+            private readonly Editor editor;
+            private readonly TextType textType;
+            private readonly Decoder decoder = Encoding.UTF8.GetDecoder();
+            private readonly StringBuilder line = new StringBuilder();
+
+            public OutputStream(Editor editor, TextType textType)
+            {
+                this.editor = editor;
+                this.textType = textType;
+            }
+
+            public override void Write(byte[] buffer, int offset, int count)
+            {
+                var chars = new char[decoder.GetCharCount(buffer, offset, count)];
+                decoder.GetChars(buffer, offset, count, chars, 0);
+                foreach (char c in chars)
+                {
+                    if (c == '\n')
+                    {
+                        editor.WriteLine(line.ToString().TrimEnd('\r'), textType);
+                        line.Length = 0;
+                    }
+                    else
+                    {
+                        line.Append(c);
+                    }
+                }
+            }
         }
     }
 }

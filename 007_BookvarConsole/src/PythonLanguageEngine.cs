@@ -62,8 +62,8 @@ namespace Bookvar.Console
 
         /// <summary>
         /// A statement waits for more lines while its last token is open (a bracket, a string),
-        /// or while it is a block that has no body yet. Anything else is complete, even when it is
-        /// invalid, so that its error surfaces.
+        /// or while it is a block that no empty line has ended yet, as at Python's interactive
+        /// prompt. Anything else is complete, even when it is invalid, so that its error surfaces.
         /// </summary>
         public bool IsStatementComplete(string statement)
         {
@@ -72,7 +72,7 @@ namespace Bookvar.Console
                 case ScriptCodeParseResult.IncompleteToken:
                     return false;
                 case ScriptCodeParseResult.IncompleteStatement:
-                    return Parse(statement, SourceCodeKind.Statements) == ScriptCodeParseResult.Complete;
+                    return statement.EndsWith("\n", StringComparison.Ordinal);
                 default:
                     return true;
             }

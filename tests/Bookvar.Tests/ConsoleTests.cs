@@ -15,16 +15,20 @@ namespace Bookvar.Tests
             Assert.Null(buffer.Add("x = 20"));
             Assert.Equal(42, buffer.Add("x * 2 + 2"));
             Assert.Equal(string.Empty, buffer.Text);
+            Assert.Equal("[1, 2, 3]", engine.ScriptEngine.Operations.Format(buffer.Add("[1, 2, 3]")));
         }
 
         [Fact]
-        public void MultiLineBlockIsBufferedUntilCompleteThenRuns()
+        public void MultiLineBlockIsBufferedUntilAnEmptyLineThenRuns()
         {
             var buffer = new CommandBuffer(engine);
             Assert.Null(buffer.Add("def answer(a,"));
             Assert.Null(buffer.Add("           b):"));
             Assert.Equal("def answer(a,\n           b):", buffer.Text.Replace("\r\n", "\n"));
-            Assert.Null(buffer.Add("    return a + b"));
+            Assert.Null(buffer.Add("    c = a + b"));
+            Assert.Null(buffer.Add("    return c"));
+            Assert.NotEqual(string.Empty, buffer.Text);
+            Assert.Null(buffer.Add(string.Empty));
             Assert.Equal(string.Empty, buffer.Text);
             Assert.Equal(42, buffer.Add("answer(40, 2)"));
         }
