@@ -167,6 +167,11 @@ namespace Bookvar.Collaboration
             try
             {
                 MindMap map = clientProxy.GetMindmap();
+                // The content of the map's pictures and attachments goes into the store of the
+                // map, which is registered for that.
+                BookvarApplication.Current.ServiceLayer.GetService<IPersistenceService>().RegisterMindmapForPersistence(map);
+                FileContentTransfer.Store(map, FileContentTransfer.TopicsOf(map), map.FileContents);
+                map.FileContents = null;
                 this.mindmap = map;
                 // Subscribing here makes every local edit on the fetched map go to the server
                 // through SendAction.
@@ -545,6 +550,7 @@ namespace Bookvar.Collaboration
             }
             // Server-side edits are stamped with the host's id before being broadcast.
             e.Action.PublisherGuid = UsersManager.Host.ID;
+            AttachFileContents(e.Action);
             UsersManager.InformProcessAction(e.Action);
         }
 
@@ -562,7 +568,21 @@ namespace Bookvar.Collaboration
             if (collaborationMode != CollaborationMode.None)
             {
                 Logger.Log("topic1_ActionHappened" + e.Action);
+                AttachFileContents(e.Action);
                 this.SendAction(e.Action);
+            }
+        }
+
+        /// <summary>
+        /// A changed topic travels with the content of its pictures and attachments, which the
+        /// other side's store does not hold.
+        /// </summary>
+        private void AttachFileContents(ActionBase action)
+        {
+            var changed = action as TopicChangedAction;
+            if (changed != null)
+            {
+                changed.FileContents = FileContentTransfer.Collect(mindmap, new[] { changed.Topic });
             }
         }
         #endregion Privates
@@ -685,6 +705,8 @@ namespace Bookvar.Collaboration
             {
                 mindmap.ActionHappened -= OnServerMindMapDoActionEvent;
                 mindmap.ActionHappened -= OnClientMindMapDoActionEvent;
+                // The content sent to joining users is not kept after the session.
+                mindmap.FileContents = null;
             }
 
             // The users manager is unregistered, so UsersManager resolves to null after a stop.

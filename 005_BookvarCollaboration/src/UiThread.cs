@@ -25,12 +25,18 @@ namespace Bookvar.Collaboration
         }
 
         /// <summary>
-        /// Applies an action received from another user to the local map without sending it on.
+        /// Applies an action received from another user to the local map without sending it on;
+        /// the content of a changed topic's pictures and attachments is stored first.
         /// </summary>
         public static void Apply(ActionBase action, IExecutionContext context)
         {
             Invoke(() =>
                        {
+                           var changed = action as TopicChangedAction;
+                           if (changed != null)
+                           {
+                               FileContentTransfer.Store(context.Mindmap, new[] { changed.Topic }, changed.FileContents);
+                           }
                            context.ExecutionMode = ExecutionMode.Private;
                            try
                            {

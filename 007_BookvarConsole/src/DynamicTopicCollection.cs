@@ -6,17 +6,18 @@ namespace Bookvar.Console
     using Bookvar.UI;
 
     /// <summary>
-    /// Every edit goes to the parent topic's SubTopics, so the map on screen follows, and to this
-    /// collection's own list, which starts with the shown subtopics. Indexes are SubTopics indexes.
+    /// Every edit goes to the parent topic's SubTopics, so the map on screen follows and a
+    /// collaboration session shares it, and to this collection's own list, which starts with the
+    /// shown subtopics. Indexes are SubTopics indexes.
     /// </summary>
     public class DynamicTopicCollection : Collection<DynamicTopic>
     {
         private readonly TopicContentPresenter parent;
+        private readonly MindMapPanel panel = BookvarApplication.Current.ServiceLayer.GetService<MindMapPanel>();
 
         public DynamicTopicCollection(TopicContentPresenter parent)
         {
             this.parent = parent;
-            MindMapPanel panel = BookvarApplication.Current.ServiceLayer.GetService<MindMapPanel>();
             foreach (Topic subTopic in parent.Topic.SubTopics)
             {
                 base.InsertItem(Count, new DynamicTopic(panel.FindTopicContentPresenter(subTopic.ID)));
@@ -27,6 +28,7 @@ namespace Bookvar.Console
         {
             this.parent.Topic.SubTopics.Clear();
             base.ClearItems();
+            this.panel.Mindmap.OnTopicChanged(this.parent.Topic);
         }
 
         protected override void InsertItem(int index, DynamicTopic item)
@@ -35,12 +37,14 @@ namespace Bookvar.Console
             item.Topic.Parent = this.parent.Topic;
             this.parent.Topic.SubTopics.Insert(index, item.Topic);
             base.InsertItem(index, item);
+            this.panel.Mindmap.OnTopicChanged(this.parent.Topic);
         }
 
         protected override void RemoveItem(int index)
         {
             this.parent.Topic.SubTopics.RemoveAt(index);
             base.RemoveItem(index);
+            this.panel.Mindmap.OnTopicChanged(this.parent.Topic);
         }
 
         protected override void SetItem(int index, DynamicTopic item)
@@ -48,6 +52,7 @@ namespace Bookvar.Console
             item.Topic.Parent = this.parent.Topic;
             this.parent.Topic.SubTopics[index] = item.Topic;
             base.SetItem(index, item);
+            this.panel.Mindmap.OnTopicChanged(this.parent.Topic);
         }
     }
 }

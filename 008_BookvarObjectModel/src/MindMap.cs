@@ -68,6 +68,13 @@ namespace Bookvar.ObjectModel
         }
 
         /// <summary>
+        /// Gets or sets the content of the map's pictures and attachments by ID; it is carried
+        /// only while the map is sent to a user who joins a collaboration session.
+        /// </summary>
+        [DataMember]
+        public Dictionary<Guid, byte[]> FileContents { get; set; }
+
+        /// <summary>
         /// Finds a topic of the map (main topic tree or floating topics) by ID; null if none.
         /// </summary>
         public Topic FindTopic(Guid topicId)
@@ -87,6 +94,15 @@ namespace Bookvar.ObjectModel
                 }
             }
             return null;
+        }
+
+        /// <summary>
+        /// Shares a change of a topic made outside the action service, as that service shares its
+        /// own: a TopicChangedAction with the topic and its position.
+        /// </summary>
+        public void OnTopicChanged(Topic topic)
+        {
+            OnActionHappened(new TopicChangedAction(topic, TopicPositions.Contains(topic.ID) ? TopicPositions[topic.ID] : null));
         }
 
         /// <summary>

@@ -326,6 +326,7 @@ namespace BookvarWpf
             Topic parent = SelectedTopic;
             topic.Parent = parent;
             parent.SubTopics.Add(topic);
+            CurrentMap.OnTopicChanged(parent);
         }
 
         private void StoreResources(Topic topic)

@@ -14,7 +14,7 @@ namespace Bookvar.Collaboration.ClientSide
     public class CollaborationProxy : DuplexClientBase<ICollaborationService>
     {
         public CollaborationProxy(InstanceContext callbackInstance, string address)
-            : base(callbackInstance, new NetTcpBinding(SecurityMode.None) { MaxReceivedMessageSize = 64 * 1024 * 1024 }, new EndpointAddress(address))
+            : base(callbackInstance, new NetTcpBinding(SecurityMode.None) { MaxReceivedMessageSize = 64 * 1024 * 1024, ReaderQuotas = { MaxArrayLength = 64 * 1024 * 1024 } }, new EndpointAddress(address))
         {
         }
 

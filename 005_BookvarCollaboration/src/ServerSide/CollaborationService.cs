@@ -6,9 +6,11 @@ using Bookvar.ObjectModel.Actions.Collaboration;
 namespace Bookvar.Collaboration.ServerSide
 {
     /// <summary>
-    /// One session per joined user; the map and the host's execution context are shared.
+    /// One session per joined user; the map and the host's execution context are shared. Calls
+    /// run on the service's own threads, so the host's UI thread can close the service while a
+    /// user leaves; what needs the UI is moved onto it (UiThread).
     /// </summary>
-    [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerSession, ConcurrencyMode = ConcurrencyMode.Multiple)]
+    [ServiceBehavior(InstanceContextMode = InstanceContextMode.PerSession, ConcurrencyMode = ConcurrencyMode.Multiple, UseSynchronizationContext = false)]
     public class CollaborationService : ICollaborationService
     {
         private static IExecutionContext executionContext;
@@ -40,6 +42,7 @@ namespace Bookvar.Collaboration.ServerSide
 
         public MindMap GetMindmap()
         {
+            UiThread.Invoke(() => MindMap.FileContents = FileContentTransfer.Collect(MindMap, FileContentTransfer.TopicsOf(MindMap)));
             return MindMap;
         }
 

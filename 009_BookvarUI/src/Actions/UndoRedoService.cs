@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Bookvar.ApplicationModel;
 using Bookvar.ObjectModel;
 using Bookvar.ObjectModel.Actions;
-using Bookvar.ObjectModel.Actions.Collaboration;
 using Bookvar.ServiceModel;
 
 namespace Bookvar.UI.Actions
@@ -65,9 +64,7 @@ namespace Bookvar.UI.Actions
             MindMap map = mapAction != null
                               ? mapAction.Mindmap
                               : BookvarApplication.Current.ServiceLayer.GetService<IMindmapService>().CurrentMindMap;
-            Topic topic = topicAction.Topic;
-            TopicPosition position = map.TopicPositions.Contains(topic.ID) ? map.TopicPositions[topic.ID] : null;
-            map.OnActionHappened(new TopicChangedAction(topic, position));
+            map.OnTopicChanged(topicAction.Topic);
         }
     }
 }

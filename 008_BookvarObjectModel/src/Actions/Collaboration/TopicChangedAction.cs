@@ -23,6 +23,13 @@ namespace Bookvar.ObjectModel.Actions.Collaboration
         [DataMember]
         public TopicPosition Position { get; set; }
 
+        /// <summary>
+        /// Gets or sets the content of the pictures and attachments of the topic and its
+        /// subtopics by ID, which the receiving side stores before the change is applied.
+        /// </summary>
+        [DataMember]
+        public System.Collections.Generic.Dictionary<Guid, byte[]> FileContents { get; set; }
+
         public override void Execute(IExecutionContext context)
         {
             MindMap map = context.Mindmap;
