@@ -35,10 +35,16 @@ namespace Bookvar.AddIns.MindManagerImport
 						break;
 					case ".mmap":
 						string extractedFilePath = ExtractFile(fileToImport);
-						topic = GetTopicFromFile(Path.Combine(extractedFilePath, "Document.xml"));
-						// The map has already been fully read into memory, so the extracted
-						// temporary folder can be removed here.
-						Directory.Delete(extractedFilePath, true);
+						try
+						{
+							topic = GetTopicFromFile(Path.Combine(extractedFilePath, "Document.xml"));
+						}
+						finally
+						{
+							// The map has already been read into memory, or failed to, so the
+							// extracted temporary folder can be removed here.
+							Directory.Delete(extractedFilePath, true);
+						}
 						break;
 				}
 
@@ -72,6 +78,10 @@ namespace Bookvar.AddIns.MindManagerImport
 
 				XmlNamespaceManager nsManager = CreateListItemNsMgr(doc.NameTable);
 				XmlNode node = doc.SelectSingleNode("/ap:Map/ap:OneTopic/ap:Topic", nsManager);
+				if (node == null)
+				{
+					throw new XmlException("The file holds no MindManager map.");
+				}
 
 				// Linked pictures are resolved against the folder that holds the XML file; for a
 				// zipped map this is the extracted temporary folder.

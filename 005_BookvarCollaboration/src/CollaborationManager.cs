@@ -98,8 +98,8 @@ namespace Bookvar.Collaboration
                     }
                     break;
                 case CollaborationMode.Client:
-                    // If the channel is not open, the message is dropped and the proxy is released
-                    // instead of being sent.
+                    // If the channel is not open, the message is dropped and the session is
+                    // stopped instead of being sent.
                     if (clientProxy.State == CommunicationState.Opened)
                     {
                         try
@@ -117,7 +117,8 @@ namespace Bookvar.Collaboration
                     }
                     else
                     {
-                        StopClient();
+                        DoStopCollaboration(true);
+                        OnConnectionToServerLost();
                     }
                     break;
                 default:
@@ -249,8 +250,16 @@ namespace Bookvar.Collaboration
 
             myServiceHost = new ServiceHost(typeof(CollaborationService), hostAddress);
             // The mode becomes Server only after Open returns, so if Open throws, the mode stays
-            // None.
-            myServiceHost.Open();
+            // None, and the users manager and the handlers are removed again.
+            try
+            {
+                myServiceHost.Open();
+            }
+            catch
+            {
+                CleanUp();
+                throw;
+            }
             
             collaborationMode = CollaborationMode.Server;
             OnServerStarted();
@@ -281,6 +290,7 @@ namespace Bookvar.Collaboration
 
         IAsyncResult ICollaborationManager.BeginConnectToServer(string serverAddress, string clientName, AsyncCallback callback)
         {
+            ValidateCollaborationNotStarted();
             // The mode is set before the join completes so that EndConnectToServer passes its
             // client-mode check.
             collaborationMode = CollaborationMode.Client;

@@ -103,10 +103,9 @@ namespace Bookvar.Common
         {
             foreach (var map in MindmapService.LoadedMindMaps)
             {
-                // Indexes without a ContainsKey check, so a loaded map that was never registered
-                // throws KeyNotFoundException here.
-                FileSystemPersister persister = registeredMindmapPersisters[map.Key];
-                if (!String.IsNullOrEmpty(persister.FileName))
+                // A loaded map that was never registered is skipped.
+                FileSystemPersister persister;
+                if (registeredMindmapPersisters.TryGetValue(map.Key, out persister) && !String.IsNullOrEmpty(persister.FileName))
                 {
                     // Both paths are made absolute and compared ignoring case, so relative and
                     // differently cased spellings of one file still match.

@@ -68,7 +68,7 @@ namespace Bookvar.Common
 		}
 
 		public FileSystemPersister(MindMap map, string fileName)
-            : this(map, fileName, Path.GetTempFileName())
+            : this(map, fileName, string.Empty)
         {
 		}
 
@@ -95,7 +95,7 @@ namespace Bookvar.Common
                 string path = Path.GetDirectoryName(this.fileName);
                 string saveFileName = Path.Combine(
                     path,
-                    Path.GetFileName(Path.GetTempFileName()));
+                    Path.GetRandomFileName());
 
                 try
                 {
@@ -565,7 +565,7 @@ namespace Bookvar.Common
 		}
 
 		/// <summary>
-		/// An empty name, as left by ClearStore, is replaced by a new temp file.
+		/// An empty name, as left by the constructor or ClearStore, is replaced by a new temp file.
 		/// </summary>
 		private void EnsureTempFileName()
 		{

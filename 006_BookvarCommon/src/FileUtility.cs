@@ -58,6 +58,8 @@ namespace Bookvar.Common
                 // still read from it after return.
                 var ms = new MemoryStream();
                 img.Save(ms, ImageFormat.Png);
+                img.Dispose();
+                bm.Dispose();
                 var decoder = new PngBitmapDecoder(ms, BitmapCreateOptions.None, BitmapCacheOption.None);
                 var frame = decoder.Frames[0];
                 return frame;

@@ -170,7 +170,7 @@ namespace Bookvar.Console
                 {
                     // Ctrl+Return sets inverted, which is passed on as forceExecute. In that case
                     // no new prompt is written after handling.
-                    inverted = e.SystemKey == Key.LeftCtrl || e.SystemKey == Key.RightCtrl;
+                    inverted = (e.KeyboardDevice.Modifiers & ModifierKeys.Control) == ModifierKeys.Control;
                     this.HandleInput(inverted);
 
                     if (!inverted)

@@ -20,7 +20,7 @@ namespace Bookvar.UI.Converters
             string size = "M";
             string parameterAsString = parameter as string;
             if (parameterAsString != null) { size = parameterAsString; }
-            return (new ImageSourceConverter()).ConvertFrom(String.Format(CultureInfo.InvariantCulture, "http://images.websnapr.com/?url={0}&size={1}", value, size));
+            return (new ImageSourceConverter()).ConvertFrom(String.Format(CultureInfo.InvariantCulture, "http://images.websnapr.com/?url={0}&size={1}", Uri.EscapeDataString(System.Convert.ToString(value, CultureInfo.InvariantCulture)), size));
         }
         /// <summary>
         /// One-way only; a thumbnail cannot be turned back into an address.

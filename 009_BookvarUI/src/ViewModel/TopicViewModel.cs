@@ -1,7 +1,9 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Data;
 using System.Windows.Input;
+using Bookvar.ApplicationModel;
 using Bookvar.ObjectModel;
+using Bookvar.ServiceModel;
 using Bookvar.UI.Commands;
 using Bookvar.Common;
 using Size=System.Windows.Size;
@@ -34,10 +36,9 @@ namespace Bookvar.UI.ViewModel {
 
 
         public BindingBase CreateTopicPositionBinding() {
-            // The path comes from the expression, so it follows a rename of Resources. The source
-            // is the model Topic, not this view model.
-            Binding binding = new Binding(PropertyUtility.GetName(() => Topic.Resources)) {
-                Source = Topic
+            // The position is kept in the shown map's TopicPositions, indexed by the topic's ID.
+            Binding binding = new Binding("TopicPositions[" + Topic.ID + "]") {
+                Source = BookvarApplication.Current.ServiceLayer.GetService<IMindmapService>().CurrentMindMap
             };
             return binding;
         }

@@ -66,7 +66,8 @@ namespace BookvarWpf.Windows
             var sfd = new SaveFileDialog();
             // The filter is built from the selected attachment's extension, so an attachment must
             // be selected first.
-            sfd.Filter = "|" + Path.GetExtension(viewModel.SelectedAttachment.FileName);
+            string extension = Path.GetExtension(viewModel.SelectedAttachment.FileName);
+            sfd.Filter = "*" + extension + "|*" + extension;
 
             if (sfd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {

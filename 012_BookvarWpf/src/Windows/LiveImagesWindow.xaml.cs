@@ -8,7 +8,10 @@ using Bookvar.ObjectModel;
 using Bookvar.UI.DragDrop;
 using Bookvar.UI.ViewModel;
 using Bookvar.UI.ViewModel.LiveImages;
+using System.Net;
 using System.Threading;
+using Bookvar.ApplicationModel;
+using Bookvar.ServiceModel;
 using Bookvar.Web;
 using Bookvar.UI;
 using Bookvar.UI.Commands;
@@ -27,7 +30,7 @@ namespace BookvarWpf.Windows
         private readonly DispatcherTimer timer;
         /// <summary>
         /// Holds the latest search thread; a new search starts a new thread without stopping the
-        /// previous one.
+        /// previous one, and only the latest thread's results are shown.
         /// </summary>
         Thread workerThread;
 
@@ -108,14 +111,18 @@ namespace BookvarWpf.Windows
             set { SetValue(SearchTermProperty, value); }
         }
 
-        private delegate void SearchDelegate(IEnumerable<ImageInfo> images);
+        private delegate void SearchDelegate(IEnumerable<ImageInfo> images, Thread worker);
 
         /// <summary>
         /// Must run on the UI thread because it touches the items control and the progress
         /// animation.
         /// </summary>
-        private void PopulateImages(IEnumerable<ImageInfo> images)
+        private void PopulateImages(IEnumerable<ImageInfo> images, Thread worker)
         {
+            if (worker != workerThread)
+            {
+                return;
+            }
             OnSearchStop();
             imagesItemsControl.Items.Clear();
             foreach (var item in images)
@@ -126,10 +133,21 @@ namespace BookvarWpf.Windows
 
         private void ExecuteImageSearch(object searchTerm)
         {
-            var images = LiveService.GetImages((string) searchTerm, 20);
+            IEnumerable<ImageInfo> images;
+            try
+            {
+                images = LiveService.GetImages((string) searchTerm, 20);
+            }
+            catch (WebException exception)
+            {
+                // An unreachable search service is shown, and ends the search with no images
+                // instead of the program.
+                images = new ImageInfo[0];
+                Dispatcher.BeginInvoke(new Action(() => BookvarApplication.Current.ServiceLayer.GetService<IErrorService>().ShowError(exception.Message)));
+            }
             // Results are marshalled back to the dispatcher, since the items control cannot be
             // changed from this worker thread.
-            imagesItemsControl.Dispatcher.BeginInvoke(DispatcherPriority.DataBind, new SearchDelegate(PopulateImages), images);
+            imagesItemsControl.Dispatcher.BeginInvoke(DispatcherPriority.DataBind, new SearchDelegate(PopulateImages), images, Thread.CurrentThread);
         }
 
         void Image_PreviewMouseDown(object sender, MouseButtonEventArgs e)

@@ -264,6 +264,13 @@ namespace BookvarWpf.Windows
 
         private void WebClient_UploadDataCompleted(object sender, System.Net.UploadDataCompletedEventArgs e)
         {
+            // A failed upload is shown, and the window closes, as when the lists cannot be loaded.
+            if (e.Error != null)
+            {
+                ShowConnectionError();
+                return;
+            }
+
             var selectedList = listNames.SelectedItem as WssList;
 
             if ( selectedList == null ) return;

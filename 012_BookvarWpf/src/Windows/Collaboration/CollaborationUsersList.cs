@@ -28,8 +28,8 @@ namespace BookvarWpf.Windows.Collaboration
             InitializeComponent();
             collaborationManager = BookvarApplication.Current.ServiceLayer.GetService<ICollaborationManager>();
             DataContext = collaborationManager.CollaborationUsers;
-            // The manager's event holds a reference to this window until Close removes the
-            // handler.
+            // The manager's event holds a reference to this window until it closes and the
+            // handler is removed.
             collaborationManager.CollaborationStopped += OnCollaborationStopped;
         }
 
@@ -43,13 +43,19 @@ namespace BookvarWpf.Windows.Collaboration
         }
 
         /// <summary>
-        /// This hides rather than overrides the base Close. Only calls made through this type
-        /// remove the handler.
+        /// This hides rather than overrides the base Close; OnClosed removes the handler however
+        /// the window closes.
         /// </summary>
         public new void Close()
         {
             collaborationManager.CollaborationStopped -= OnCollaborationStopped;
             ToolWindow.CloseCommand.Execute(null, this);
+        }
+
+        protected override void OnClosed(EventArgs e)
+        {
+            collaborationManager.CollaborationStopped -= OnCollaborationStopped;
+            base.OnClosed(e);
         }
 
         #endregion
