@@ -111,8 +111,8 @@ namespace Bookvar.AddIns.MindManagerImport
 				switch (imageType)
 				{
 					case "urn:mindjet:PngImage":
-						Resource manageResource = new Resource();
-						manageResource.ResourceType = ResourceType.Image;
+						Resource imageResource = new Resource();
+						imageResource.ResourceType = ResourceType.Image;
 
 						XmlNode base64Node = imageNode.SelectSingleNode("./cor:Base64", nsManager);
 
@@ -121,32 +121,32 @@ namespace Bookvar.AddIns.MindManagerImport
 							string base64Image = imageNode.SelectSingleNode("./cor:Base64", nsManager).InnerText.Trim();
 							byte[] imageData = Convert.FromBase64String(base64Image);
 
-							manageResource.ResourceBytes = imageData;
+							imageResource.ResourceBytes = imageData;
 						}
 						else
 						{
 							string uri = imageNode.SelectSingleNode("./cor:Uri", nsManager).InnerText.Trim();
 							string locator = uri.Substring(uri.LastIndexOf("//", StringComparison.OrdinalIgnoreCase) + 2);
 
-							string path2 = Path.GetFullPath(Path.Combine(path, locator));
+							string imagePath = Path.GetFullPath(Path.Combine(path, locator));
 							// A linked picture that resolves outside the map's folder is skipped.
 							// The break leaves the switch, so no resource is added for this topic.
-							if (!IsInsideFolder(path, path2))
+							if (!IsInsideFolder(path, imagePath))
 							{
 								break;
 							}
 
-							using (FileStream fs = new FileStream(path2, FileMode.Open, FileAccess.Read))
+							using (FileStream fs = new FileStream(imagePath, FileMode.Open, FileAccess.Read))
 							{
 								byte[] imageData = new byte[fs.Length];
 
 								fs.Read(imageData, 0, (int)fs.Length);
 
-								manageResource.ResourceBytes = imageData;
+								imageResource.ResourceBytes = imageData;
 							}
 						}
 
-						topic.Resources.Add(manageResource);
+						topic.Resources.Add(imageResource);
 						break;
 				}
 			}
