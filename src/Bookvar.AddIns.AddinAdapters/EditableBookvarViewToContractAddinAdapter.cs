@@ -19,8 +19,7 @@ namespace Bookvar.AddIns.AddinAdapters
 
         public virtual Topic Execute(Topic topic)
         {
-            Topic result = view.Execute(topic);
-            return result;
+            return view.Execute(topic);
         }
 
         public virtual AddinInfo Info

@@ -101,8 +101,7 @@ namespace Bookvar.ApplicationModel
 
         void IBookvarServiceProvider.AddService<T>(T service)
         {
-            Type t = typeof(T);
-            AddService(t, service);
+            AddService(typeof(T), service);
         }
 
         protected virtual void AddService(Type serviceType, object service)

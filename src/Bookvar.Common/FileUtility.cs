@@ -61,8 +61,7 @@ namespace Bookvar.Common
                 img.Dispose();
                 bm.Dispose();
                 var decoder = new PngBitmapDecoder(ms, BitmapCreateOptions.None, BitmapCacheOption.None);
-                var frame = decoder.Frames[0];
-                return frame;
+                return decoder.Frames[0];
             }
 
             // Null when the image list gives no icon for the index.

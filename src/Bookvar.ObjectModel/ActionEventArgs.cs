@@ -5,18 +5,18 @@ namespace Bookvar.ObjectModel
 {
     public class ActionEventArgs:EventArgs
     {
-        private Bookvar.ObjectModel.Actions.Collaboration.ActionBase action;
+        private ActionBase action;
         /// <summary>
         /// The action is stored as given with no null check, so Action may be null.
         /// </summary>
-        public  ActionEventArgs(Bookvar.ObjectModel.Actions.Collaboration.ActionBase action)
+        public  ActionEventArgs(ActionBase action)
         {
             this.action = action;
         }
         /// <summary>
         /// Gets the action.
         /// </summary>
-        public Bookvar.ObjectModel.Actions.Collaboration.ActionBase Action
+        public ActionBase Action
         {
             get
             {

@@ -207,9 +207,8 @@ namespace BookvarWpf.Windows
                 var wssLists = sharePointService.GetAllLists();
                 listNames.Dispatcher.BeginInvoke(DispatcherPriority.DataBind, new PublishMapDelegate(PopulateListNames), wssLists);
             }
-            catch (CommunicationException ex)
+            catch (CommunicationException)
             {
-                ex.ToString();
                 // Only communication failures are turned into the error message and closing of the
                 // window.
                 Dispatcher.BeginInvoke(DispatcherPriority.Normal, new ShowConnectionErrorDelegate(ShowConnectionError));

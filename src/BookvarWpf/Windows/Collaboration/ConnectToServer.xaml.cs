@@ -26,8 +26,7 @@ namespace BookvarWpf.Windows.Collaboration
         {
             // Both fields are trimmed before the event is raised. Empty values are passed on
             // without any check here.
-            var x = new ConnectClickedEventArgs(NameTextBox.Text.Trim(), HostTextBox.Text.Trim());
-            OnConnectEvent(x);
+            OnConnectEvent(new ConnectClickedEventArgs(NameTextBox.Text.Trim(), HostTextBox.Text.Trim()));
         }
     }
 }
