@@ -42,9 +42,9 @@ namespace Bookvar.AddIn.HostAdapters
             GC.SuppressFinalize(this);
         }
 
-        protected virtual void Dispose(bool keep)
+        protected virtual void Dispose(bool disposing)
         {
-            if (keep)
+            if (disposing)
             {
                 handle.Dispose();
             }

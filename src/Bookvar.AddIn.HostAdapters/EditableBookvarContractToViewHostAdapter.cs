@@ -44,10 +44,10 @@ namespace Bookvar.AddIn.HostAdapters
             GC.SuppressFinalize(this);
         }
 
-        protected virtual void Dispose(bool keep)
+        protected virtual void Dispose(bool disposing)
         {
-            // When keep is false, nothing is released.
-            if (keep)
+            // When disposing is false, nothing is released.
+            if (disposing)
             {
                 handle.Dispose();
             }

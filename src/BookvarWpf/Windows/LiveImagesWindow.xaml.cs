@@ -43,14 +43,14 @@ namespace BookvarWpf.Windows
             InitializeComponent();
             timer = new DispatcherTimer();
             timer.Interval = TimeSpan.FromMilliseconds(1000);
-            timer.Tick += (e, s) =>
+            timer.Tick += (sender, args) =>
                               {
                                   // One-shot: stopped on every tick, so it fires again only after
                                   // the text changes.
                                   timer.Stop();
                                   SearchTerm = txtSearch.Text;
                               };
-            txtSearch.TextChanged += (e, s) => {
+            txtSearch.TextChanged += (sender, args) => {
                                      // Stop then Start resets the full interval, so continuous
                                      // typing never fires a search.
                                      timer.Stop();

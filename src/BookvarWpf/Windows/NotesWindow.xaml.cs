@@ -41,7 +41,7 @@ namespace BookvarWpf.Windows
             }
             // Focus is set once the window is loaded, because focusing before the visual tree
             // exists has no effect.
-            Loaded += (e, s) =>
+            Loaded += (sender, args) =>
                           {
                               notes.Focus();
                           };
