@@ -108,7 +108,7 @@ namespace Bookvar.Console
         protected override void OnPreviewKeyDown(KeyEventArgs e)
         {       
             string line;
-            bool inverted;
+            bool forceExecute;
 
             // Backspace and left cursor key
             if (e.Key == Key.Back || e.Key == Key.Left)
@@ -168,12 +168,12 @@ namespace Bookvar.Console
                 // If we didn't handle this key event previously (e.g. in an auto-complete)
                 if (!e.Handled)
                 {
-                    // Ctrl+Return sets inverted, which is passed on as forceExecute. In that case
+                    // Ctrl+Return sets forceExecute, which HandleInput passes on. In that case
                     // no new prompt is written after handling.
-                    inverted = (e.KeyboardDevice.Modifiers & ModifierKeys.Control) == ModifierKeys.Control;
-                    this.HandleInput(inverted);
+                    forceExecute = (e.KeyboardDevice.Modifiers & ModifierKeys.Control) == ModifierKeys.Control;
+                    this.HandleInput(forceExecute);
 
-                    if (!inverted)
+                    if (!forceExecute)
                     {
                         this.WritePrompt();
                     }
@@ -260,9 +260,9 @@ namespace Bookvar.Console
                         this.WriteLine(this.LanguageEngine.ScriptEngine.Operations.Format(result), TextType.Output);
                     }
                 }
-                catch (Exception x)
+                catch (Exception exception)
                 {
-                    this.HandleException(x);
+                    this.HandleException(exception);
                 }
             }
         }
@@ -290,9 +290,9 @@ namespace Bookvar.Console
                 {
                     this.commandBuffer.Add(pythonBlock);
                 }
-                catch (Exception x)
+                catch (Exception exception)
                 {
-                    this.HandleException(x);
+                    this.HandleException(exception);
                     throw;
                 }
             }

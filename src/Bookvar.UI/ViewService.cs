@@ -17,11 +17,11 @@ namespace Bookvar.UI
         /// ScrollViewer.HorizontalOffset cannot be set or animated directly, so this property is
         /// the animation target; each new value is pushed into the viewer by the change callback.
         /// </summary>
-        public static readonly DependencyProperty HorizontalOffsetProperty =
+        public static readonly DependencyProperty AnimatableHorizontalOffsetProperty =
             DependencyProperty.Register("AnimatableHorizontalOffset", typeof(double), typeof(ScrollViewer),
                                         new UIPropertyMetadata(0.0, ChangeHorizontalOffset));
 
-        public static readonly DependencyProperty VerticalOffsetProperty =
+        public static readonly DependencyProperty AnimatableVerticalOffsetProperty =
             DependencyProperty.Register("AnimatableVerticalOffset", typeof(double), typeof(ScrollViewer),
                                         new UIPropertyMetadata(0.0, ChangeVerticalOffset));
 
@@ -211,11 +211,11 @@ namespace Bookvar.UI
                     // because drag panning moves the viewer without changing that property.
                     DoubleAnimation horizontalMoving = CreateMovingAnimation(scrollViewer.HorizontalOffset,
                                                                              destinationHorizontalOffset);
-                    scrollViewer.BeginAnimation(HorizontalOffsetProperty, horizontalMoving);
+                    scrollViewer.BeginAnimation(AnimatableHorizontalOffsetProperty, horizontalMoving);
 
                     DoubleAnimation verticalMoving = CreateMovingAnimation(scrollViewer.VerticalOffset,
                                                                            destinationVerticalOffset);
-                    scrollViewer.BeginAnimation(VerticalOffsetProperty, verticalMoving);
+                    scrollViewer.BeginAnimation(AnimatableVerticalOffsetProperty, verticalMoving);
                 }
                 else
                 {
