@@ -302,9 +302,8 @@ namespace Bookvar.Common
 
                         foreach (PackageRelationship relationship in package.GetRelationshipsByType(ResourceRelationshipType))
                         {
-                            var rel = relationship;
-                            string targetUri = rel.TargetUri.ToString();
-                            Uri resourceUri = PackUriHelper.ResolvePartUri(new Uri("/", UriKind.Relative), rel.TargetUri);
+                            string targetUri = relationship.TargetUri.ToString();
+                            Uri resourceUri = PackUriHelper.ResolvePartUri(new Uri("/", UriKind.Relative), relationship.TargetUri);
                             // The ID is the text between the last "/" and the last ".", so
                             // "/Content/Notes/abc.xaml" gives "abc". Saved attachments and
                             // resources sit under a topic folder, but only the file name is used
@@ -417,9 +416,7 @@ namespace Bookvar.Common
 
 			// The decoding must match the UTF-8 encoding used in SavePart.
 			string serializedGraph = System.Text.Encoding.UTF8.GetString(contents);
-			T graph = Serializer.Deserialize<T>(serializedGraph);
-
-			return graph;
+			return Serializer.Deserialize<T>(serializedGraph);
 		}
 
 		private static void SaveThumbnail(string thumbnailSource, Package package)

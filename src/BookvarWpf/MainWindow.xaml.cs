@@ -286,13 +286,11 @@ namespace BookvarWpf
                 addinService.RebuildAddinStore();
                 foreach (BookvarHostView addin in addinService.LoadAddins<BookvarHostView>())
                 {
-                    BookvarHostView current = addin;
-                    AddAddinMenuItem(current.GetInfo(), () => current.Execute(SelectedTopic));
+                    AddAddinMenuItem(addin.GetInfo(), () => addin.Execute(SelectedTopic));
                 }
                 foreach (EditableBookvarHostView addin in addinService.LoadAddins<EditableBookvarHostView>())
                 {
-                    EditableBookvarHostView current = addin;
-                    AddAddinMenuItem(current.GetInfo(), () => AddTopic(current.Execute(SelectedTopic)));
+                    AddAddinMenuItem(addin.GetInfo(), () => AddTopic(addin.Execute(SelectedTopic)));
                 }
             }
             catch (InvalidOperationException exception)
